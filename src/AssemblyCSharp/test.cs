@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// Empty class with no members; constructing it does nothing.
+	/// </summary>
+	public class test 
+	{
+		public test ()
+		{
+		}
+	}
+}
