@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DayNightCycle : MonoBehaviour
+{
+
+	public float Timer;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameManager : MonoBehaviour
+{
+
+	public string ID;
+	public string UserName;
+}

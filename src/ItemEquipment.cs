@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ItemEquipment : MonoBehaviour
+{
+
+	public virtual void Action ()
+	{
+	
+	}
+}
