@@ -165,6 +165,9 @@ public class ScoreManager : MonoBehaviour
 		if(timer > 150){		
 			theVar2=theVar2 + 1;
 			PlayerPrefs.SetInt("exp",theVar2);
+			theVar3=newLevel;
+			PlayerPrefs.SetInt("level",theVar3);
+			StartCoroutine (SetOnlineVariable(variableYouWant3, theVar3));
 			trigger=0;
 			timer=0;
 		}

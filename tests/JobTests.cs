@@ -240,6 +240,30 @@ public class JobTests
 	}
 
 	[Fact]
+	public void LevelUpKeepsTheNewLevel ()
+	{
+		VariableServer server = Server ();
+		PlayerPrefs.SetInt ("exp", 3);
+		ScoreManager score = Score ();
+		score.AddPlayer ("1");
+		score.AddScore (1, "1");
+		Assert.Equal (6, PlayerPrefs.GetInt ("exp"));
+		score.gameObject.SendMessage ("OnGUI");
+		score.gameObject.SendMessage ("Update");
+		score.gameObject.SendMessage ("OnGUI");
+		Assert.Contains ("Button: NEW LEVEL: 2", Output);
+		Assert.Contains ("Sound: levelup", Output);
+		for (int i = 0; i < 150; i++)
+			score.gameObject.SendMessage ("Update");
+		Assert.Equal (new[] { 7, 2 }, new[] { PlayerPrefs.GetInt ("exp"), PlayerPrefs.GetInt ("level") });
+		Assert.Equal ("2", server.Values["ann/level"]);
+		Input.keysDown.Add (KeyCode.Tab);
+		score.gameObject.SendMessage ("Update");
+		score.gameObject.SendMessage ("OnGUI");
+		Assert.Contains ("Label: LEVEL: 2", Output);
+	}
+
+	[Fact]
 	public void KillsAndExpAreSavedOnline ()
 	{
 		VariableServer server = Server ();
