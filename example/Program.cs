@@ -30,6 +30,7 @@ class Program
 		GameManager gameManager = new GameObject ("GameManager").AddComponent<GameManager> ();
 		gameManager.ID = "0";
 		gameManager.UserName = "Survivor";
+		new GameObject ("StyleManager").AddComponent<StyleManager> ().Skins = new[] { new GUISkin () };
 		GameObject score = new GameObject ("ScoreManager"), days = new GameObject ("SceneManager"), zombie = new GameObject ("Zombie"), stats = new GameObject ("Stats");
 		ScoreManager scores = score.AddComponent<ScoreManager> ();
 		score.AddComponent<AudioSource> ();
