@@ -30,9 +30,10 @@ public class VariableServer
 		var form = HttpUtility.ParseQueryString (new StreamReader (context.Request.InputStream).ReadToEnd ());
 		string answer = string.Empty;
 		if (form["PHP_action"] == "SetVariable") {
+			string key = form["PHP_username"] + "/" + form["PHP_variable"];
 			lock (Values)
-				Values[form["PHP_username"] + "/" + form["PHP_variable"]] = form["PHP_varValue"];
-			answer = "stored " + form["PHP_username"] + "/" + form["PHP_variable"] + " = " + form["PHP_varValue"];
+				Values[key] = form["PHP_varValue"];
+			answer = "stored " + key + " = " + Values[key];
 		}
 		byte[] body = Encoding.UTF8.GetBytes (answer);
 		context.Response.OutputStream.Write (body, 0, body.Length);
