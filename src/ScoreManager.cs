@@ -20,11 +20,11 @@ public class ScoreManager : MonoBehaviour
 	int tempVar=100;
 	int tempNext=250;
 	public string variableYouWant = "zombiekills";
-	public int theVar=PlayerPrefs.GetInt("zombiekills");
+	public int theVar;
 	public string variableYouWant2 = "exp";
-	public int theVar2=PlayerPrefs.GetInt("exp");
+	public int theVar2;
 	public string variableYouWant3 = "level";
-	public int theVar3=PlayerPrefs.GetInt("level");
+	public int theVar3;
 
 
 	void Start ()
@@ -90,6 +90,8 @@ public class ScoreManager : MonoBehaviour
 			if (id == player.ID){
 				player.Score += score;
 				player.Dead += dead;
+				if (score == 0 || id != gameManager.ID)
+					return;
 				theVar=theVar +1;
 				PlayerPrefs.SetInt("zombiekills",theVar);
 				theVar2=theVar2 + 3;
@@ -253,8 +255,9 @@ public class ScoreManager : MonoBehaviour
 	{
 		
 		if(theVar2==6 || theVar2==22 || theVar2==53 || theVar2==102 || theVar2==172 || theVar2==230 || theVar2==336 || theVar2==402 || theVar2==445 || theVar2==551 ){							
+			if(trigger==0)
+				audiotrigger=1;
 			trigger=1;
-			audiotrigger=1;		
 			
 			GUI.skin=skin;	
 			GUI.skin.button.fontSize = 25;
@@ -286,7 +289,7 @@ public class ScoreManager : MonoBehaviour
 		// Set up the box to draw the scroll view in.
 		GUI.Box(new Rect(Screen.width * 0.25f, Screen.height * 0.25f, Screen.width * 0.50f, Screen.height * 0.7f), string.Empty);
 		
-		GUI.BeginGroup(new Rect(Screen.width * 0.35f, Screen.height * 0.30f, Screen.width * 65, Screen.height * 0.7f), string.Empty);
+		GUI.BeginGroup(new Rect(Screen.width * 0.35f, Screen.height * 0.30f, Screen.width * 0.65f, Screen.height * 0.7f), string.Empty);
 		
 		// Label to go above the scroll view.
 		GUI.skin.label.fontSize = 26;
@@ -334,7 +337,8 @@ public class ScoreManager : MonoBehaviour
 		
 		yield return w;
 		if (w.error != null) {
-			
+			Debug.Log (w.error);
+			w.Dispose();
 		}
 		else {
 			
@@ -362,7 +366,8 @@ public class ScoreManager : MonoBehaviour
 		
 		yield return w;
 		if (w.error != null) {
-			
+			Debug.Log (w.error);
+			w.Dispose();
 		}
 		else {
 			

@@ -205,12 +205,13 @@ public class JobTests
 		score.UpdatePlayer ("1", 0, 0, "Ann", true);
 		score.AddScore (2, "1");
 		score.AddDead (1, "1");
+		score.AddScore (5, "2");
 		Assert.Equal (new[] { 2, 1 }, new[] { score.PlayerList[0].Score, score.PlayerList[0].Dead });
-		Assert.Equal (new[] { 2, 6 }, new[] { PlayerPrefs.GetInt ("zombiekills"), PlayerPrefs.GetInt ("exp") });
+		Assert.Equal (new[] { 1, 3 }, new[] { PlayerPrefs.GetInt ("zombiekills"), PlayerPrefs.GetInt ("exp") });
 		Input.keysDown.Add (KeyCode.Tab);
 		score.gameObject.SendMessage ("Update");
 		score.gameObject.SendMessage ("OnGUI");
-		Assert.Contains ("Label: LEVEL: 0\nLabel: Experience:  6\n", Output);
+		Assert.Contains ("Label: LEVEL: 0\nLabel: Experience:  3\n", Output);
 		Assert.Contains ("Label: <color=lime>Ann</color>\nLabel: 2\nLabel: 1\n", Output);
 		Assert.DoesNotContain ("Gone", Output);
 		score.gameObject.SendMessage ("Update");
@@ -248,13 +249,12 @@ public class JobTests
 		score.AddPlayer ("1");
 		score.AddScore (1, "1");
 		Assert.Equal (6, PlayerPrefs.GetInt ("exp"));
-		score.gameObject.SendMessage ("OnGUI");
-		score.gameObject.SendMessage ("Update");
-		score.gameObject.SendMessage ("OnGUI");
-		Assert.Contains ("Button: NEW LEVEL: 2", Output);
-		Assert.Contains ("Sound: levelup", Output);
-		for (int i = 0; i < 150; i++)
+		for (int i = 0; i < 151; i++) {
+			score.gameObject.SendMessage ("OnGUI");
 			score.gameObject.SendMessage ("Update");
+		}
+		Assert.Contains ("Button: NEW LEVEL: 2", Output);
+		Assert.Single (Output.Split ('\n'), "Sound: levelup");
 		Assert.Equal (new[] { 7, 2 }, new[] { PlayerPrefs.GetInt ("exp"), PlayerPrefs.GetInt ("level") });
 		Assert.Equal ("2", server.Values["ann/level"]);
 		Input.keysDown.Add (KeyCode.Tab);
