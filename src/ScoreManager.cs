@@ -11,14 +11,11 @@ public class ScoreManager : MonoBehaviour
 	private int timer;
 	private int trigger;
 	private int newLevel;
-	private int buttontrigger;
 	public AudioClip levelup;
 	private int audiotrigger;
 	private Vector2 scrollPosition;
 	private int playerCount;
 	[HideInInspector] public List<PlayerData> PlayerList = new List<PlayerData> ();
-	int tempVar=100;
-	int tempNext=250;
 	public string variableYouWant = "zombiekills";
 	public int theVar;
 	public string variableYouWant2 = "exp";
@@ -97,8 +94,8 @@ public class ScoreManager : MonoBehaviour
 				theVar2=theVar2 + 3;
 				PlayerPrefs.SetInt("exp",theVar2);
 				print (theVar2);
-				StartCoroutine (SetOnlineVariable(variableYouWant, (PlayerPrefs.GetInt("zombiekills"))));
-				StartCoroutine (SetOnlineVariable2(variableYouWant2, (PlayerPrefs.GetInt("exp"))));
+				StartCoroutine (SetOnlineVariable(variableYouWant, PlayerPrefs.GetInt("zombiekills")));
+				StartCoroutine (SetOnlineVariable2(variableYouWant2, PlayerPrefs.GetInt("exp")));
 				return;
 			}
 		}
@@ -221,9 +218,9 @@ public class ScoreManager : MonoBehaviour
 	}
 
 	[RPC]
-	void UpdateScoreBoards(string id, int score, int dead , string name, bool isconencted)
+	void UpdateScoreBoards(string id, int score, int dead , string name, bool isconnected)
 	{
-		UpdatePlayer (id, score, dead, name, isconencted);
+		UpdatePlayer (id, score, dead, name, isconnected);
 	}
 	
 	public void AddScore (int score, string id){
@@ -298,7 +295,7 @@ public class ScoreManager : MonoBehaviour
 		GUI.Label(new Rect(360,0,100,30), "Death");
 		
 		// Tell Unity we are starting the scroll view.  Notice we are passing in the ScrollPosition which was declared above.  This sets the start position of the scroll box.
-		scrollPosition = GUI.BeginScrollView(new Rect(0, 0, scrollSize.x, scrollSize.y), scrollPosition, new Rect(0, 0, scrollSize.x - 20, playerCount * (35)));
+		scrollPosition = GUI.BeginScrollView(new Rect(0, 0, scrollSize.x, scrollSize.y), scrollPosition, new Rect(0, 0, scrollSize.x - 20, playerCount * 35));
 		
 		// This is where you render the items that are actually going to be in the leaderboard
 		
@@ -307,10 +304,10 @@ public class ScoreManager : MonoBehaviour
 		foreach (PlayerData player in PlayerList) {
 			if(player.IsConnected){
 				GUI.skin.label.alignment = TextAnchor.MiddleLeft;
-				GUI.Label(new Rect(20,playerCount * (35),200,30), "<color=lime>" + player.Name.ToString () + "</color>");
+				GUI.Label(new Rect(20,playerCount * 35,200,30), "<color=lime>" + player.Name.ToString () + "</color>");
 				GUI.skin.label.alignment = TextAnchor.MiddleCenter;
-				GUI.Label(new Rect(250,playerCount * (35),50,30), player.Score.ToString ());
-				GUI.Label(new Rect(360,playerCount * (35),30,30), player.Dead.ToString ());
+				GUI.Label(new Rect(250,playerCount * 35,50,30), player.Score.ToString ());
+				GUI.Label(new Rect(360,playerCount * 35,30,30), player.Dead.ToString ());
 				
 				playerCount ++;
 			}
@@ -321,7 +318,7 @@ public class ScoreManager : MonoBehaviour
 		GUI.EndGroup();
 	}
 	
-	public IEnumerator SetOnlineVariable(string myVarToGet, int varValue) {
+	public IEnumerator SetOnlineVariable(string variableName, int varValue) {
 
 		WWWForm form = new WWWForm();	//here you create a new form connection
 		form.AddField( "PHP_hash", global.gameHashCode );  //add your hash code to the field
@@ -329,7 +326,7 @@ public class ScoreManager : MonoBehaviour
 		
 		form.AddField( "PHP_password", global.userpassword ); //This is optional for added security
 		
-		form.AddField( "PHP_variable", myVarToGet );	//this is the var variable we are passing to the server
+		form.AddField( "PHP_variable", variableName );	//this is the var variable we are passing to the server
 		form.AddField( "PHP_varValue", varValue);	//this is the var variable we are passing to the server
 		
 		form.AddField( "PHP_action", "SetVariable" );	//tells php to get the user variable from file.
@@ -350,7 +347,7 @@ public class ScoreManager : MonoBehaviour
 	}
 	
 	
-	public IEnumerator SetOnlineVariable2(string myVarToGet2, int varValue2) {
+	public IEnumerator SetOnlineVariable2(string variableName, int varValue) {
 		
 		WWWForm form = new WWWForm();	//here you create a new form connection
 		form.AddField( "PHP_hash", global.gameHashCode );  //add your hash code to the field
@@ -358,8 +355,8 @@ public class ScoreManager : MonoBehaviour
 		
 		form.AddField( "PHP_password", global.userpassword ); //This is optional for added security
 		
-		form.AddField( "PHP_variable", myVarToGet2 );	//this is the var variable we are passing to the server
-		form.AddField( "PHP_varValue", varValue2);	//this is the var variable we are passing to the server
+		form.AddField( "PHP_variable", variableName );	//this is the var variable we are passing to the server
+		form.AddField( "PHP_varValue", varValue);	//this is the var variable we are passing to the server
 		
 		form.AddField( "PHP_action", "SetVariable" );	//tells php to get the user variable from file.
 		WWW w = new WWW(global.URL_GetSetVariable, form);
