@@ -3,17 +3,17 @@ using UnityEngine;
 public class drawstats : MonoBehaviour {
 
 	public GUISkin skin;
-	float goodx = Screen.width * 0.74f;
-	float goodw = Screen.width * 0.25f;
-	float goodh = Screen.height * 0.05f;
+	float labelX = Screen.width * 0.74f;
+	float labelWidth = Screen.width * 0.25f;
+	float labelHeight = Screen.height * 0.05f;
 
 	/// <summary>
 	/// Recomputed every frame so the panel keeps to the right quarter of the screen after a resize.
 	/// </summary>
 	void Update () {
-		goodx = Screen.width * 0.74f;
-		goodw = Screen.width * 0.25f;
-		goodh = Screen.height * 0.05f;
+		labelX = Screen.width * 0.74f;
+		labelWidth = Screen.width * 0.25f;
+		labelHeight = Screen.height * 0.05f;
 	}
 
 	void OnGUI () {
@@ -23,10 +23,10 @@ public class drawstats : MonoBehaviour {
 		GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 		GUI.color = Color.black;
 				// Missing PlayerPrefs keys read as an empty string or zero.
-				GUI.Label(new Rect(goodx, Screen.height * 0.1f, goodw, goodh), "" + PlayerPrefs.GetString("SAVED_username"));
-				GUI.Label(new Rect(goodx, Screen.height * 0.16f, goodw, goodh), "Level: " + PlayerPrefs.GetInt("level"));
-		GUI.Label(new Rect(goodx, Screen.height * 0.2f, goodw, goodh), "" + PlayerPrefs.GetInt("zombiekills") + " Zombies slayed.");
-		GUI.Label(new Rect(goodx, Screen.height * 0.24f, goodw, goodh), "Exp: " + PlayerPrefs.GetInt("exp"));
+				GUI.Label(new Rect(labelX, Screen.height * 0.1f, labelWidth, labelHeight), "" + PlayerPrefs.GetString("SAVED_username"));
+				GUI.Label(new Rect(labelX, Screen.height * 0.16f, labelWidth, labelHeight), "Level: " + PlayerPrefs.GetInt("level"));
+		GUI.Label(new Rect(labelX, Screen.height * 0.2f, labelWidth, labelHeight), "" + PlayerPrefs.GetInt("zombiekills") + " Zombies slayed.");
+		GUI.Label(new Rect(labelX, Screen.height * 0.24f, labelWidth, labelHeight), "Exp: " + PlayerPrefs.GetInt("exp"));
 		}
 
 }
