@@ -15,12 +15,12 @@ public class ObjectSpawn : MonoBehaviour
 
 				//Only for server.
 				if (Network.isServer){
-					GameObject g = (GameObject)Network.Instantiate (Item, transform.position, transform.rotation, Group);
+					Network.Instantiate (Item, transform.position, transform.rotation, Group);
 				}
 
 				Destroy (gameObject);
 			} else {
-				GameObject g = (GameObject)Instantiate (Item, transform.position, transform.rotation);
+				Instantiate (Item, transform.position, transform.rotation);
 			}
 		}
 	}
