@@ -21,7 +21,7 @@ public class PlayerSpawner : MonoBehaviour {
 	/// <returns>The point.</returns>
 	public Vector3 SpawnPoint ()
 	{
-		return DetectGround (transform.position + new Vector3 (Random.Range (-(int)(transform.localScale.x / 2), (int)(transform.localScale.x / 2)), 0, (float)Random.Range (-(int)(transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
+		return DetectGround (transform.position + new Vector3 (Random.Range (-(int)(transform.localScale.x / 2), (int)(transform.localScale.x / 2)), 0, Random.Range (-(int)(transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
 	}
 
 	/// <summary>
