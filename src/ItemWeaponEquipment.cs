@@ -18,11 +18,11 @@ public class ItemWeaponEquipment : ItemEquipment
 		if(transform.root)
 		{character=transform.root.GetComponent<CharacterSystem>();
 		}
-		//ifweholdthisitemasfirstpersonitemthisisourself
+		//If we hold this item as first person item this is ourself
 		else
 		{character=transform.GetComponent<CharacterSystem>();
 		}
-		//Settheitemdamagetoourcharacter
+		//Set the item damage to our character
 		if(character)
 		{character.DamageSound = DamageSound;
 		}
@@ -38,13 +38,13 @@ public class ItemWeaponEquipment : ItemEquipment
 		//If there's particle effect as muzzle flash
 		if(MuzzleFX)
 		{
-			GameObject mtemp=(GameObject)Instantiate(MuzzleFX,transform.position,transform.rotation);
+			GameObject muzzleFlash=(GameObject)Instantiate(MuzzleFX,transform.position,transform.rotation);
 			// Parented so the flash follows the moving weapon; each copy lives two seconds, so
 			// fast firing overlaps several.
-			mtemp.transform.parent=transform;
-			Destroy(mtemp,2);
+			muzzleFlash.transform.parent=transform;
+			Destroy(muzzleFlash,2);
 		}
-		//shootoursuperclass
+		//Shoot our superclass
 		base.Action();
 		
 	}
