@@ -13,10 +13,10 @@ public class PlayerView : MonoBehaviour
 	void Awake ()
 	{
 		// First person camera.
-		GameObject temp = transform.FindChild ("FPScamera").gameObject;
+		GameObject cameraObject = transform.FindChild ("FPScamera").gameObject;
 		
-		if (temp) {
-			FPScamera = temp.GetComponent<FPSCamera> ();
+		if (cameraObject) {
+			FPScamera = cameraObject.GetComponent<FPSCamera> ();
 		}
 	}
 	
